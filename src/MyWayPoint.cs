@@ -1,0 +1,120 @@
+using UnityEngine;
+
+public class MyWayPoint : MonoBehaviour {
+
+	public GameObject[] waypoints;
+	public GameObject path;
+
+	public GamePlayManager gpm;
+	public int num;
+	public float minDistance;
+	public float speed;
+	public bool rand;
+	public bool go = true;
+	public bool reverse;
+
+	// Use this for initialization
+	void Start () {
+	
+		if (reverse) {
+
+			num = path.transform.childCount -1;
+
+		}
+		else
+		{
+			num = 0;
+		}
+
+	}
+	
+	// Update is called once per frame
+	void Update ()
+	{
+		
+		float dis = Vector3.Distance (gameObject.transform.position, path.transform.GetChild (num).transform.position);
+
+
+		if (go == true) {
+
+			if(dis > minDistance)
+			{
+				Move ();
+
+			}
+
+
+
+			else if(rand == false)
+			{
+
+				if(reverse == true)
+				{
+
+					if(num == 0)
+					{
+						
+						num = path.transform.childCount -1;
+					}
+					
+					
+					else
+					{
+						num--;
+					}
+
+				}
+
+				else
+				{
+					if (num + 1 == path.transform.childCount)
+				{
+
+					if(gameObject.tag ==  "Human")
+					{
+
+					}
+
+					go = false;
+					num = 0;
+
+				} 
+				
+				
+				else {
+
+						num++;
+				}
+
+
+				}
+
+
+
+			}
+		
+			else
+			{
+
+				num = Random.Range (0, waypoints.Length); 
+
+
+			}
+
+		
+		}
+
+
+
+	}
+
+
+
+	public void Move ()
+	{
+		
+		
+		gameObject.transform.LookAt (path.transform.GetChild (num).transform.position);
+		gameObject.transform.position += gameObject.transform.forward * speed * Time.deltaTime; 
+	}
+}
