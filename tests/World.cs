@@ -1,0 +1,34 @@
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior (DisableTestParallelization = true)]
+
+/// <summary>
+/// A fresh start of the game for each test: an empty world with the example's scenes, and what the game
+/// prints caught for reading.
+/// </summary>
+public abstract class World {
+
+	protected readonly StringWriter log = new StringWriter ();
+
+	protected World () {
+		System.Console.SetOut (log);
+		PlayerLoop.Reset ();
+		Scenes.registerAll ();
+		GameConstants.activeLevel = 1;
+		GameConstants.activeCharacter = 1;
+		GameConstants.rateUsCount = 0;
+		GameConstants.privacyCount = 0;
+		play ("load MainMenu");
+	}
+
+	protected static void play (params string[] commands) {
+		foreach (string command in commands) {
+			Program.run (command);
+		}
+	}
+
+	protected static GameObject find (string name) => Program.find (name);
+	protected static T get<T> () => Object.FindObjectOfType<T> ();
+}
