@@ -517,15 +517,13 @@ public class GamePlayManager : MonoBehaviour {
 		TsAdsManager.ShowChartboost ();
 		GameConstants.toggleAdCheck = 2;
 		listener.enabled = false;
-		// activeLevel - 1 is used because the call is expected after activeLevel was advanced, but
-		// nextLevel only runs further down; the order of these steps changes which level gets
-		// logged.
-		Analytics.LogLevelComplete (GameConstants.activeLevel-1);
 		levelCompletePanel.SetActive (true);
 		GameConstants.isLevelComplete = true;
 		adCheck = true;
 		player.GetComponent<vp_SimpleCrosshair>().enabled = false;
 		nextLevel ();
+		// activeLevel - 1 because nextLevel has just advanced activeLevel past the mission played.
+		Analytics.LogLevelComplete (GameConstants.activeLevel-1);
 		toggleRatePanel (true);
 
 		Debug.Log ("Level Complete");	

@@ -52,9 +52,7 @@ public class LevelManager : MonoBehaviour {
 			levels [1].SetActive (true);
 
 			gpm.player.transform.position = startingPoints [1].gameObject.transform.position;
-			// Uses quaternion x, y and z as Euler angles, so the facing differs from the spawn
-			// point's rotation as used in other cases.
-			gpm.player.transform.localEulerAngles = new Vector3 (startingPoints [1].transform.rotation.x, startingPoints [1].transform.rotation.y, startingPoints [1].transform.rotation.z);
+			gpm.player.transform.rotation = startingPoints [1].gameObject.transform.rotation;
 			break;
 		case 3:
 			levels [2].SetActive (true);
