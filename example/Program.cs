@@ -92,13 +92,20 @@ public static class Program {
 		method.Invoke (component, value == null ? null : new object[] { Convert.ChangeType (value, method.GetParameters () [0].ParameterType, CultureInfo.InvariantCulture) });
 	}
 
-	// What the inspector or an earlier scene sets: a public field of the active component, or a static field.
+	// What the inspector or an earlier scene sets: a public field of the active component, or a static field;
+	// a type with nothing active here takes the value when its scene loads.
 	static void set (string target, string value) {
 		string[] parts = target.Split ('.');
 		Component component = active (parts [0]);
 		Type type = component?.GetType () ?? typeof (GameConstants).Assembly.GetType (parts [0]);
 		FieldInfo field = type?.GetField (parts [1]) ?? throw new ArgumentException ("Nothing named " + target + " here");
-		field.SetValue (field.IsStatic ? null : component, Convert.ChangeType (value, field.FieldType, CultureInfo.InvariantCulture));
+		object converted = Convert.ChangeType (value, field.FieldType, CultureInfo.InvariantCulture);
+		if (field.IsStatic || component) {
+			field.SetValue (component, converted);
+		} else {
+			Scenes.inspector.Add ((field, converted));
+			Console.WriteLine (target + " set for the next load");
+		}
 	}
 
 	/// <summary>A fatal hit from the player's gun on that many living enemies of the shown mission.</summary>

@@ -1,3 +1,7 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityStandardAssets.CrossPlatformInput;
@@ -8,10 +12,24 @@ using UnityStandardAssets.CrossPlatformInput;
 /// </summary>
 public static class Scenes {
 
+	/// <summary>Inspector values set before their scene loads: each object of that type takes them as its scene is built.</summary>
+	public static readonly List<(FieldInfo field, object value)> inspector = new List<(FieldInfo, object)> ();
+
 	public static void registerAll () {
-		PlayerLoop.Register ("MainMenu", mainMenu);
-		PlayerLoop.Register ("LevelSelection", levelSelection);
-		PlayerLoop.Register ("GamePlay", gamePlay);
+		register ("MainMenu", mainMenu);
+		register ("LevelSelection", levelSelection);
+		register ("GamePlay", gamePlay);
+	}
+
+	static void register (string scene, Action build) {
+		PlayerLoop.Register (scene, () => {
+			build ();
+			foreach ((FieldInfo field, object value) in inspector) {
+				foreach (Component component in PlayerLoop.objects.SelectMany (go => go.GetComponents<Component> ()).Where (field.DeclaringType.IsInstanceOfType)) {
+					field.SetValue (component, value);
+				}
+			}
+		});
 	}
 
 	static GameObject make (string name, GameObject parent = null, bool active = true) {
@@ -37,7 +55,7 @@ public static class Scenes {
 			GameObject music = make ("music");
 			music.tag = "Music";
 			music.AddComponent<AudioSource> ();
-			Object.DontDestroyOnLoad (music);
+			UnityEngine.Object.DontDestroyOnLoad (music);
 		}
 		PrivacyPolicy privacy = make ("privacyPolicy").AddComponent<PrivacyPolicy> ();
 		privacy.privacyPanel = ui ("privacyPanel");

@@ -20,6 +20,7 @@ public abstract class World {
 		GameConstants.activeCharacter = 1;
 		GameConstants.rateUsCount = 0;
 		GameConstants.privacyCount = 0;
+		Scenes.inspector.Clear ();
 		play ("load MainMenu");
 	}
 
@@ -29,6 +30,17 @@ public abstract class World {
 		}
 	}
 
+	/// <summary>A mission loaded as the level selection loads it, past mission 1's cutscene.</summary>
+	protected static void mission (int level) {
+		GameConstants.activeLevel = level;
+		play ("load GamePlay");
+		if (level == 1) {
+			play ("tap GamePlayManager.skipStartCS", "wait 1");
+		}
+	}
+
+	protected static bool shown (string name) => find (name).activeInHierarchy;
+	protected int count (string text) => log.ToString ().Split (text).Length - 1;
 	protected static GameObject find (string name) => Program.find (name);
 	protected static T get<T> () => Object.FindObjectOfType<T> ();
 }
