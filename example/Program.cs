@@ -137,7 +137,7 @@ public static class Program {
 			+ ", angles " + go.transform.eulerAngles + ", scale " + go.transform.localScale);
 		foreach (Component component in go.GetComponents<Component> ().Where (c => !(c is Transform))) {
 			Console.WriteLine ("  " + component.GetType ().Name + (component is Behaviour b && !b.enabled ? " (disabled)" : ""));
-			foreach (FieldInfo field in component.GetType ().GetFields ()) {
+			foreach (FieldInfo field in component.GetType ().GetFields ().Where (f => f.Name != "name")) {
 				Console.WriteLine ("    " + field.Name + " = " + format (field.GetValue (component)));
 			}
 		}
