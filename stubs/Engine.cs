@@ -31,7 +31,7 @@ namespace UnityEngine {
 		public static void LoadLevel (string name) => SceneManagement.SceneManager.LoadScene (name);
 	}
 
-	public enum ScreenOrientation { Portrait, LandscapeLeft, LandscapeRight, Landscape = LandscapeLeft }
+	public enum ScreenOrientation { LandscapeLeft, Landscape = LandscapeLeft }
 
 	public static class Screen {
 		public static ScreenOrientation orientation;
@@ -64,7 +64,7 @@ namespace UnityEngine {
 	public class AudioListener : Behaviour {
 	}
 
-	public enum AvatarIKGoal { LeftFoot, RightFoot, LeftHand, RightHand }
+	public enum AvatarIKGoal { LeftHand, RightHand }
 
 	public class Animator : Behaviour {
 		public readonly Dictionary<string, bool> bools = new Dictionary<string, bool> ();

@@ -12,7 +12,6 @@ namespace UnityEngine {
 			this.z = z;
 		}
 
-		public static Vector3 zero => new Vector3 (0, 0, 0);
 		public static Vector3 one => new Vector3 (1, 1, 1);
 		public static Vector3 forward => new Vector3 (0, 0, 1);
 		public static Vector3 up => new Vector3 (0, 1, 0);
@@ -23,7 +22,6 @@ namespace UnityEngine {
 		public static Vector3 operator - (Vector3 a, Vector3 b) => new Vector3 (a.x - b.x, a.y - b.y, a.z - b.z);
 		public static Vector3 operator - (Vector3 a) => new Vector3 (-a.x, -a.y, -a.z);
 		public static Vector3 operator * (Vector3 a, float d) => new Vector3 (a.x * d, a.y * d, a.z * d);
-		public static Vector3 operator * (float d, Vector3 a) => a * d;
 
 		public static float Dot (Vector3 a, Vector3 b) => a.x * b.x + a.y * b.y + a.z * b.z;
 		public static float Distance (Vector3 a, Vector3 b) => (a - b).magnitude;

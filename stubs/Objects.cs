@@ -26,8 +26,9 @@ namespace UnityEngine {
 			return default;
 		}
 
+		/// <summary>Destroys a GameObject with its children; the game destroys no single component.</summary>
 		public static void Destroy (Object o) {
-			GameObject go = o as GameObject ?? (o as Component)?.gameObject;
+			GameObject go = o as GameObject;
 			if (go && go.activeInHierarchy) {
 				PlayerLoop.activate (go, false);
 			}
