@@ -50,6 +50,12 @@ public static class Program {
 			case "hurt":
 				find ("player").GetComponent<vp_DamageHandler> ().CurrentHealth -= number (words [1]);
 				break;
+			case "mouse":
+				Input.axes ["Mouse X"] = number (words [1]);
+				Input.axes ["Mouse Y"] = number (words [2]);
+				PlayerLoop.Step (1 / 60f);
+				Input.axes.Clear ();
+				break;
 			case "move":
 				find (words [1]).transform.position = new Vector3 (number (words [2]), number (words [3]), number (words [4]));
 				break;

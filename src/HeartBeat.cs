@@ -17,8 +17,6 @@ public class HeartBeat : MonoBehaviour {
 	void Update ()
 	{
 
-		// At 20 or below no branch matches, so speed keeps its last value, 3.1 if health came down
-		// through the bands.
 		if (gpm.player.gameObject.GetComponent<vp_DamageHandler> ().CurrentHealth > 80) {
 			speed = 1;
 		} else if (gpm.player.gameObject.GetComponent<vp_DamageHandler> ().CurrentHealth > 60) {
@@ -27,6 +25,8 @@ public class HeartBeat : MonoBehaviour {
 			speed = 2.1f;
 		} else if (gpm.player.gameObject.GetComponent<vp_DamageHandler> ().CurrentHealth > 20) {
 			speed = 3.1f;
+		} else {
+			speed = 4.1f;
 		}
 		// PingPong keeps the scale between 0 and 1, so the icon shrinks to nothing each cycle.
 		float scale = Mathf.PingPong (Time.time * speed, 1.0f);

@@ -11,6 +11,13 @@ namespace UnityEngine {
 		public static float time, deltaTime, timeScale = 1;
 	}
 
+	/// <summary>The axes the host sets for a frame, such as the mouse's movement ("Mouse X", "Mouse Y").</summary>
+	public static class Input {
+		public static readonly Dictionary<string, float> axes = new Dictionary<string, float> ();
+
+		public static float GetAxis (string name) => axes.TryGetValue (name, out float value) ? value : 0;
+	}
+
 	/// <summary>Keeps its ints in a file of the working folder, read back at first use.</summary>
 	public static class PlayerPrefs {
 		const string file = "playerprefs.txt";

@@ -74,6 +74,11 @@ public class WorldTests : World {
 		Assert.True (walk.go);
 		Assert.Equal (2, walk.num);
 		Assert.True (Vector3.Distance (find ("wayPoint1").transform.position, walk.transform.position) < 2);
+		walk.rand = true;
+		walk.waypoints = new GameObject[6];
+		play ("wait 20");
+		Assert.InRange (walk.num, 0, 2);
+		Assert.Equal (0, count ("Error"));
 	}
 
 	// Job 20
@@ -99,6 +104,9 @@ public class WorldTests : World {
 		Assert.True (Vector3.Distance (player.position, camera.position + camera.forward * Vector3.Distance (player.position, camera.position)) < 0.2f);
 		Assert.True (Vector3.Distance (player.position, look.position + look.forward * Vector3.Distance (player.position, look.position)) < 0.01f);
 		Assert.Equal (start.eulerAngles.y, player.eulerAngles.y, 2);
+		play ("mouse 2 10");
+		Assert.Equal (start.eulerAngles.y + 30, player.eulerAngles.y, 2);
+		Assert.Equal (300, player.eulerAngles.x, 2);
 		Assert.Equal (60, SmoothMouseLook.ClampAngle (100, -60, 60));
 		Assert.Equal (-40, SmoothMouseLook.ClampAngle (-400, -60, 60));
 	}
@@ -113,7 +121,7 @@ public class WorldTests : World {
 		play ("hurt 45", "wait 0.1");
 		Assert.Equal (2.1f, heart.speed);
 		play ("hurt 40", "wait 0.1");
-		Assert.Equal (2.1f, heart.speed);
+		Assert.Equal (4.1f, heart.speed);
 		Assert.InRange (heart.transform.localScale.x, 0, 1);
 	}
 
