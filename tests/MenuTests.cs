@@ -5,7 +5,6 @@ using Xunit;
 
 public class MenuTests : World {
 
-	// Job 13
 	[Fact]
 	public void theLevelSelectionShowsLockedAndUnlockedMissions () {
 		PlayerPrefs.SetInt (GameConstants.unlockedLevels, 2);
@@ -43,7 +42,6 @@ public class MenuTests : World {
 		Assert.Equal ("MainMenu", SceneManager.GetActiveScene ().name);
 	}
 
-	// Job 14
 	[Fact]
 	public void eachPurchaseGrantsWhatItNames () {
 		play ("load LevelSelection", "tap LevelSelection.toggleStorePanel true");
@@ -58,7 +56,6 @@ public class MenuTests : World {
 		Assert.Equal (1, PlayerPrefs.GetInt (GameConstants.removeAds));
 	}
 
-	// Job 15
 	[Fact]
 	public void acceptingThePrivacyPolicyKeepsItHiddenNextTime () {
 		Assert.True (shown ("privacyPanel"));
@@ -82,7 +79,6 @@ public class MenuTests : World {
 		Assert.True (GameConstants.policyPanelOn);
 	}
 
-	// Job 16
 	[Fact]
 	public void crossPromotionShowsIconsAndOpensStorePages () {
 		Marketing marketing = get<Marketing> ();

@@ -9,7 +9,6 @@ public class MissionTests : World {
 
 	static string text (string name) => find (name).GetComponent<Text> ().text;
 
-	// Job 1
 	[Fact]
 	public void aMissionStartsInItsAreaAtItsStartingPointWithFreshFlags () {
 		GameConstants.enemyDeadCount = 4;
@@ -33,7 +32,6 @@ public class MissionTests : World {
 		Assert.False (find ("next").activeSelf);
 	}
 
-	// Job 2
 	[Fact]
 	public void skippingTheStartCutsceneBringsTheGameInOnce () {
 		play ("load GamePlay");
@@ -55,7 +53,6 @@ public class MissionTests : World {
 		Assert.True (shown ("player") && shown ("mission1"));
 	}
 
-	// Job 3
 	[Fact]
 	public void theKillTargetOfMission1SlowsTimeThenCompletes () {
 		mission (1);
@@ -88,7 +85,6 @@ public class MissionTests : World {
 		Assert.False (shown ("levelCompletePanel"));
 	}
 
-	// Job 4
 	[Fact]
 	public void completingAMissionUnlocksTheNextAndLogsIt () {
 		mission (1);
@@ -110,7 +106,6 @@ public class MissionTests : World {
 		Assert.Equal (3, GameConstants.activeLevel);
 	}
 
-	// Job 5
 	[Fact]
 	public void missions3And6UnlockTheCars () {
 		mission (3);
@@ -124,7 +119,6 @@ public class MissionTests : World {
 		Assert.Equal (1, PlayerPrefs.GetInt (GameConstants.car2));
 	}
 
-	// Job 6
 	[Fact]
 	public void theRatePromptComesOnTheFourthCompletion () {
 		mission (3);
@@ -148,7 +142,6 @@ public class MissionTests : World {
 		Assert.Equal (0, GameConstants.rateUsCount);
 	}
 
-	// Job 7
 	[Fact]
 	public void runningOutOfTimeFailsTheMissionOnce () {
 		mission (3);
@@ -177,7 +170,6 @@ public class MissionTests : World {
 		Assert.Equal (1, count ("LogLevelFail 5"));
 	}
 
-	// Job 8
 	[Fact]
 	public void pauseFreezesTheMissionAndResumeUndoesIt () {
 		mission (3);
@@ -194,7 +186,6 @@ public class MissionTests : World {
 		Assert.False (GameConstants.pauseCheck);
 	}
 
-	// Job 9
 	[Theory]
 	[InlineData ("toMainMenu", "MainMenu", 1)]
 	[InlineData ("toMainMenuWithAd", "MainMenu", 1)]
@@ -217,7 +208,6 @@ public class MissionTests : World {
 		Assert.False (shown ("levelCompletePanel"));
 	}
 
-	// Job 10
 	[Fact]
 	public void aWatchedAdmobVideoSkipsTheMission () {
 		mission (3);
@@ -246,7 +236,6 @@ public class MissionTests : World {
 		Assert.Equal (0, PlayerPrefs.GetInt (GameConstants.unlockedLevels));
 	}
 
-	// Job 11
 	[Fact]
 	public void slowMotionAndZoomButtons () {
 		mission (3);
@@ -281,7 +270,6 @@ public class MissionTests : World {
 		Assert.Equal (65, find ("health").GetComponent<Slider> ().value);
 	}
 
-	// Job 12
 	[Fact]
 	public void quittingLogsTheMinutesPlayedInTheirBucket () {
 		mission (3);

@@ -3,7 +3,6 @@ using Xunit;
 
 public class WorldTests : World {
 
-	// Job 17
 	[Fact]
 	public void theChosenCharacterAndVehicleAreShown () {
 		GameConstants.activeCharacter = 2;
@@ -17,7 +16,6 @@ public class WorldTests : World {
 		Assert.False (shown ("smallCar"));
 	}
 
-	// Job 18
 	[Fact]
 	public void aGarbageRunOnMission1Completes () {
 		mission (1);
@@ -62,7 +60,6 @@ public class WorldTests : World {
 		Assert.False (shown ("civilian"));
 	}
 
-	// Job 19
 	[Fact]
 	public void aWalkerStopsAtTheEndForwardAndLoopsInReverse () {
 		mission (3);
@@ -81,7 +78,6 @@ public class WorldTests : World {
 		Assert.Equal (0, count ("Error"));
 	}
 
-	// Job 20
 	[Fact]
 	public void anEnemySeesThePlayerOnlyWithinRange () {
 		mission (3);
@@ -92,7 +88,6 @@ public class WorldTests : World {
 		Assert.True (find ("enemy3_1").GetComponent<Animator> ().bools ["playerDetected"]);
 	}
 
-	// Job 21
 	[Fact]
 	public void camerasFollowAndLookAtTheirTargets () {
 		mission (3);
@@ -111,7 +106,6 @@ public class WorldTests : World {
 		Assert.Equal (-40, SmoothMouseLook.ClampAngle (-400, -60, 60));
 	}
 
-	// Job 22
 	[Fact]
 	public void theHeartBeatsFasterAsHealthFalls () {
 		mission (3);
@@ -125,7 +119,6 @@ public class WorldTests : World {
 		Assert.InRange (heart.transform.localScale.x, 0, 1);
 	}
 
-	// Job 23
 	[Fact]
 	public void bothHandsAreOnTheGun () {
 		mission (3);
@@ -136,7 +129,6 @@ public class WorldTests : World {
 		Assert.Equal ((1f, hands.IKTarget2.position), animator.ikGoals [AvatarIKGoal.LeftHand]);
 	}
 
-	// Job 24
 	[Fact]
 	public void groundArrowsLightOneByOneThenRepeat () {
 		mission (3);
@@ -151,7 +143,6 @@ public class WorldTests : World {
 		Assert.True (shown ("arrow1"));
 	}
 
-	// Job 25
 	[Fact]
 	public void theEditorDrawsAnIconAtEachWaypoint () {
 		mission (3);
@@ -160,7 +151,6 @@ public class WorldTests : World {
 		Assert.Contains ("Gizmo wayPoint.png at (-80, 0, 10)", log.ToString ());
 	}
 
-	// Job 26
 	[Fact]
 	public void playerAndCameraGoOffAndOnTogether () {
 		mission (3);
@@ -177,7 +167,6 @@ public class WorldTests : World {
 		Assert.True (shown ("mission4") && shown ("character3"));
 	}
 
-	// Job 27
 	[Fact]
 	public void screenMessagesFollowTheirObject () {
 		Assert.Equal (1, count ("Screen Enabled"));
