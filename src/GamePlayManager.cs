@@ -55,7 +55,7 @@ public class GamePlayManager : MonoBehaviour {
 	public	 bool ammoCheck;
 	public bool finalCheck;
 
-	private RewardedVideo rewardBasedVideoAd;
+	private RewardedVideo rewardedVideo;
 
 	// Use this for initialization
 	void Start () {
@@ -79,7 +79,7 @@ public class GamePlayManager : MonoBehaviour {
 		if(GameConstants.activeLevel == 1)
 			skipBtn.SetActive(true);
 
-		rewardBasedVideoAd = FindObjectOfType<RewardedVideo>();
+		rewardedVideo = FindObjectOfType<RewardedVideo>();
 		// Delayed by a second, and the lookup above finds nothing if no RewardedVideo is in the
 		// scene, which makes later ad calls fail.
 		Invoke ("RequestRewardedVideo", 1f);
@@ -182,11 +182,11 @@ public class GamePlayManager : MonoBehaviour {
 
 	private void RequestRewardedVideo(){
 
-		rewardBasedVideoAd.RequestRewardBasedVideo ();
+		rewardedVideo.RequestRewardBasedVideo ();
 	}
 
 	public void showAdmobRewardedVideo(){
-		rewardBasedVideoAd.showAdmobRewardedVideo ();
+		rewardedVideo.showAdmobRewardedVideo ();
 	}
 
 	void Awake(){
